@@ -132,42 +132,18 @@ public static class SceneBuilder
         counterFont.IsGameCanvasRect = true;
         game.ShimPrefab = shim;
 
-        var block = Prefab("CollisionObject", "CollisionObject", "single");
-        block.AddComponent<CollisionObject>();
-        block.AddComponent<BoxCollider2D>();
-        game.CollisionObjectPrefab = block;
-
-        var custom = Prefab("CustomObject", "CollisionObject", "custom");
+        game.CollisionObjectPrefab = Piece<CollisionObject, BoxCollider2D>("CollisionObject", "CollisionObject", "single", false);
+        var custom = Piece<CollisionObject, BoxCollider2D>("CustomObject", "CollisionObject", "custom", false);
         custom.rectTransform().sizeDelta = new Vector2(100, 50);
-        custom.AddComponent<CollisionObject>().IsCustomObject = true;
-        custom.AddComponent<BoxCollider2D>().size = new Vector2(100, 50);
+        custom.GetComponent<CollisionObject>().IsCustomObject = true;
+        custom.GetComponent<BoxCollider2D>().size = new Vector2(100, 50);
         game.CustomObjectPrefab1 = custom;
-
-        var finish = Prefab("Finish", "Finish", "finish");
-        finish.AddComponent<Finish>();
-        finish.AddComponent<CircleCollider2D>().isTrigger = true;
-        game.FinishPrefab = finish;
-
-        var star = Prefab("Star", "Star", "star");
-        star.AddComponent<Star>();
-        star.AddComponent<CircleCollider2D>().isTrigger = true;
-        game.StarPrefab = star;
-
-        var gravity = Prefab("PointGravity", "PointGravity", "gravity");
-        gravity.AddComponent<PointGravity>();
-        gravity.AddComponent<CircleCollider2D>().isTrigger = true;
-        Picture("Pulse", gravity.transform, Centre, 100, 100, "pulse");
-        game.PointGravityPrefab = gravity;
-
-        var portal = Prefab("Portal", "PointGravity", "portal");
-        portal.AddComponent<Portal>();
-        portal.AddComponent<CircleCollider2D>().isTrigger = true;
-        game.PortalPrefab = portal;
-
-        var force = Prefab("Forcible", "PointGravity", "force");
-        force.AddComponent<Forcible>();
-        force.AddComponent<BoxCollider2D>().isTrigger = true;
-        game.ForciblePrefab = force;
+        game.FinishPrefab = Piece<Finish, CircleCollider2D>("Finish", "Finish", "finish", true);
+        game.StarPrefab = Piece<Star, CircleCollider2D>("Star", "Star", "star", true);
+        game.PointGravityPrefab = Piece<PointGravity, CircleCollider2D>("PointGravity", "PointGravity", "gravity", true);
+        Picture("Pulse", game.PointGravityPrefab.transform, Centre, 100, 100, "pulse");
+        game.PortalPrefab = Piece<Portal, CircleCollider2D>("Portal", "PointGravity", "portal", true);
+        game.ForciblePrefab = Piece<Forcible, BoxCollider2D>("Forcible", "PointGravity", "force", true);
 
         game.TrailPrefab = Prefab("Trail", "Untagged", "trail");
         game.TrailPrefab.rectTransform().sizeDelta = new Vector2(20, 20);
@@ -175,6 +151,15 @@ public static class SceneBuilder
         var particles = Engine.MakePrefab(new GameObject("Particles"));
         particles.AddComponent<MyParticles>().PrefabParticle = Prefab("Particle", "Untagged", "particle");
         game.ParticlesGroupPrefab = particles;
+    }
+
+    /// <summary>A level piece's prefab: its behaviour and its collider, solid or a trigger.</summary>
+    static GameObject Piece<TPiece, TCollider>(string name, string tag, string sprite, bool trigger) where TPiece : Component where TCollider : Collider2D
+    {
+        var prefab = Prefab(name, tag, sprite);
+        prefab.AddComponent<TPiece>();
+        prefab.AddComponent<TCollider>().isTrigger = trigger;
+        return prefab;
     }
 
     static GameObject Prefab(string name, string tag, string sprite)

@@ -135,17 +135,20 @@ namespace UnityEngine
             get { return _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
-        /// <summary>True when the object is in the running scene: not destroyed and not part of a prefab.</summary>
-        internal bool isLive
+        /// <summary>True when the object is in the scene: not destroyed and not part of a prefab.</summary>
+        internal bool inScene
         {
             get
             {
                 var t = transform;
                 while (t.parent != null)
                     t = t.parent;
-                return !_destroyed && !_destroyPending && !t.gameObject._isPrefab;
+                return !_destroyed && !t.gameObject._isPrefab;
             }
         }
+
+        /// <summary>True when the object is in the scene and not about to be destroyed.</summary>
+        internal bool isLive { get { return inScene && !_destroyPending; } }
 
         public void SetActive(bool value) { _activeSelf = value; }
 
@@ -186,10 +189,10 @@ namespace UnityEngine
             return default(T);
         }
 
-        /// <summary>The live, active objects with this tag.</summary>
+        /// <summary>The active scene objects with this tag; those destroyed in this frame are still found.</summary>
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine._objects.FindAll(o => o.tag == tag && o.isLive && o.activeInHierarchy).ToArray();
+            return Engine._objects.FindAll(o => o.tag == tag && o.inScene && o.activeInHierarchy).ToArray();
         }
     }
 
