@@ -76,7 +76,7 @@ namespace UnityEngine
                 bool own = type.Assembly == typeof(Object).Assembly;
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType) || !(own || f.IsPublic))
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType) || !(own || f.IsPublic))
                         continue;
                     f.SetValue(target, Remap(f.GetValue(source), map));
                 }
