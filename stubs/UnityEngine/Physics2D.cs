@@ -86,10 +86,9 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            var colliders = Engine._objects.Where(o => o.isLive && o.activeInHierarchy)
-                .SelectMany(o => o._components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
-            var bodies = Engine._objects.Where(o => o.isLive && o.activeInHierarchy)
-                .Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList();
+            var live = Engine._objects.Where(Alive).ToList();
+            var colliders = live.SelectMany(o => o._components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            var bodies = live.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList();
             var touched = new HashSet<(Collider2D, Collider2D)>();
             var moved = new HashSet<GameObject>();
             foreach (var body in bodies)
