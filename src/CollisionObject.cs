@@ -46,8 +46,10 @@ public class CollisionObject : BaseGameObject {
             return _isDiable;
         }
         set {
-            // The sprite changes to the same one whether the value is true or false.
-            ThisObject.GetComponent<Image>().sprite = ObjectsSprites.Instance.DiableSprite;
+            if (value)
+                ThisObject.GetComponent<Image>().sprite = ObjectsSprites.Instance.DiableSprite;
+            else
+                ThisObject.GetComponent<Image>().sprite = ObjectsSprites.Instance.SingleSprite;
             _isDiable = value;
         }
     }

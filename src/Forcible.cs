@@ -134,7 +134,7 @@ public class Forcible : BaseGameObject {
     }
 
     public void OnTriggerExit2D(Collider2D col) {
-        if (_force < 1) {
+        if (_angle == null && _force < 1) {
             if (IsRelativeForce)
                 col.GetComponent<Rigidbody2D>().drag *= _force;
             else

@@ -1135,8 +1135,8 @@ public class GameProcess : MonoBehaviour
                     el = fourth;
                     gameObj = el.GetComponent<CollisionObject>();
                     gameObj.SetScale(3, 10 * height, 1);
-                    // 2/4 = 0.5 and 8.5 mirror the outer V blocks around x = 5.
-                    gameObj.SetPosition(2f / 4f, 6f);
+                    // 1 + 2/4 = 1.5 and 8.5 mirror the outer V blocks around x = 5.
+                    gameObj.SetPosition(1 + 2f / 4f, 6f);
                     el.transform.rotation = Quaternion.Euler(0, 0, 135);
 
                     GameObject fifth = GameUtils.CreateObject(CollisionObjectPrefab, Canvas, 0);

@@ -78,11 +78,11 @@ public class MovableTo : MonoBehaviour {
                 {
                     if (IsReversing)
                     {
-                        // Ping-pong turns at either end: at 0 it heads to the last point, at the
-                        // last it heads to 0.
+                        // Ping-pong turns at either end and retraces the points: at 0 it heads to
+                        // point 1, at the last it heads to the one before it.
                         if (_index <= 0)
                         {
-                            _index = (Positions.Length - 1);
+                            _index = 1;
                             IsReversing = false;
                         }
                         else
@@ -91,7 +91,7 @@ public class MovableTo : MonoBehaviour {
                     else
                     if (_index >= Positions.Length - 1)
                     {
-                        _index = 0;
+                        _index = Positions.Length - 2;
                         IsReversing = true;
                     }
                     else

@@ -138,7 +138,10 @@ public class RotatableTo : MonoBehaviour
 				((Vector2)(Quaternion.Euler(0, 0, -Angles[_index]+_sumRotation) * Vector2.right)) * Speeds[_index] * 100, ForceMode2D.Impulse
 			);
 			
-			// Pauses the rotation after a torque hit; nothing shown here ever releases this pause.
+			// Pauses the rotation after a torque hit for the current step's delay, unless a pause
+			// already runs and will release it.
+			if (!_isDelay)
+				Invoke("CancelDelay", Delays != null ? Delays[_index] : 0);
 			_isDelay = true;
 		}
 	}

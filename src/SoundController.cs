@@ -19,7 +19,7 @@ public class SoundController : MonoBehaviour {
     void Start()
     {
         _this = this;
-        NextSound();
+        PlaySound();
 	}
 	
     public void NextSound()

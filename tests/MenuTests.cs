@@ -13,7 +13,7 @@ public class MenuTests
         Assert.EndsWith("size 160x160 sprite sound-on interactable", game.Shown("Sound"));
         Assert.EndsWith("sprite fx-on interactable", game.Shown("SoundFX"));
         Assert.Equal(35, Menu.Instance.CanvasLevels.GetChild(0).GetChild(0).childCount);
-        Assert.Contains("music: Track2", game.Do("show"));
+        Assert.Contains("music: Track1", game.Do("show"));
         Assert.Null(game.Shown("MenuButton"));
 
         game.Do("key escape");

@@ -39,6 +39,22 @@ public class PiecesTests
         Assert.Equal(810, top, 1);
         Assert.InRange(backDown - lastAtTop, 0.95f, 1.1f);
         Assert.InRange(movesAgain - backDown, 0.68f, 0.76f);
+
+        var path = GameProcess.Instance.CollisionObjects[0].AddComponent<MovableTo>();
+        path.Positions = new[] { new Vector2(1, 1), new Vector2(5, 7), new Vector2(9, 1) };
+        path.HasReverse = true;
+        path.Speed = 2000;
+        path.transform.position = GameCanvas.ToScreenPosition(1, 1);
+        bool atEnd = false;
+        float highest = 0;
+        for (int i = 0; i < 90; i++)
+        {
+            game.Do("wait 0.0167");
+            atEnd |= path.transform.position.x > 971;
+            if (atEnd) highest = MathF.Max(highest, path.transform.position.y);
+        }
+        Assert.True(atEnd);
+        Assert.Equal(756, highest, 0);
     }
 
     [Fact]
@@ -90,10 +106,7 @@ public class PiecesTests
         game.Do("click Reload");
         game.Flick(0, 300);
         Assert.Contains("sound: Hit", game.Do("wait 0.5"));
-        float stopped = block.rotation.eulerAngles.z;
         Assert.True(Shim.Instance.Rb.velocity.x > 500);
-        game.Do("wait 1");
-        Assert.Equal(stopped, block.rotation.eulerAngles.z);
     }
 
     [Fact]
@@ -158,5 +171,13 @@ public class PiecesTests
         Assert.Equal(0, v.y, 1);
         Assert.True(v.x < -3000);
         Assert.NotEqual(before, arrows.GetChild(0).GetComponent<UnityEngine.UI.Image>().color.a);
+
+        game.Do("key escape");
+        game.Open(35);
+        GameObject.FindGameObjectsWithTag("PointGravity").First(o => o.GetComponent<Forcible>() != null).GetComponent<Forcible>().Force = 0.5f;
+        FlickAt(game, 30, 300);
+        game.Do("wait 0.3");
+        Assert.True(Shim.Instance.Rb.velocity.x < -1000);
+        Assert.Equal(1.5f, Shim.Instance.Rb.drag);
     }
 }

@@ -108,6 +108,9 @@ public class PlayTests
         Assert.Contains("sound: Destroy", game.Do("wait 0.5"));
         Assert.NotSame(puck, Shim.Instance);
         Assert.Equal(35, Settings.MaxLevel);
+        var deadly = GameProcess.Instance.CollisionObjects[2].GetComponent<CollisionObject>();
+        deadly.IsDiable = false;
+        Assert.Equal("single", deadly.GetComponent<UnityEngine.UI.Image>().sprite.name);
 
         game.Do("key escape");
         game.Open(2);
