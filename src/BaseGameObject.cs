@@ -68,7 +68,7 @@ public class BaseGameObject : MonoBehaviour {
             // The localScale factor maps the rect's own width onto the GameCanvas width, so x = 10
             // (MaxWidth) gives a scale equal to ScreenWidth divided by the rect width.
             ThisObject.transform.localScale = new Vector3(GameCanvas.ScreenWidth /
-                                                       ThisObject.GetComponent<RectTransform>().rect.width * x / 10, ThisObject.transform.localScale.y, 1);
+                                                       ThisObject.GetComponent<RectTransform>().rect.width * x / GameCanvas.MaxWidth, ThisObject.transform.localScale.y, 1);
         } else {
             ThisObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, GameCanvas.ToScreenSizeX(x));
 
@@ -97,7 +97,7 @@ public class BaseGameObject : MonoBehaviour {
         if (IsCustomObject) {
             // Same mapping as SetScaleX, against the canvas height of 15 units.
             ThisObject.transform.localScale = new Vector3(ThisObject.transform.localScale.x, GameCanvas.ScreenHeight /
-                                                       ThisObject.GetComponent<RectTransform>().rect.height * y / 15, 1);
+                                                       ThisObject.GetComponent<RectTransform>().rect.height * y / GameCanvas.MaxHeight, 1);
         } else {
             ThisObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, GameCanvas.ToScreenSizeY(y));
 
