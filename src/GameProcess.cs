@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class GameProcess : MonoBehaviour
 {
     /// <summary>
-    /// The number of stars placed in each level. InitLevel also uses a fixed 3 for the Stars array.
+    /// The number of stars placed in each level; InitLevel sizes the Stars array by it.
     /// </summary>
     public const int MaxStarsCount = 3;
 
@@ -258,9 +258,8 @@ public class GameProcess : MonoBehaviour
         finish.SetScaleCircle(GameCanvas.FinishWidth);
         // Three stars are always created, matching MaxStarsCount. Every case must position all of
         // them, or the unpositioned ones stay wherever CreateObject put them.
-        int starCount = 3;
-        Stars = new GameObject[starCount];
-        for (int i = 0; i < starCount; i++)
+        Stars = new GameObject[MaxStarsCount];
+        for (int i = 0; i < MaxStarsCount; i++)
         {
             Stars[i] = GameUtils.CreateObject(StarPrefab, Canvas, 0);
             Stars[i].GetComponent<Star>().SetScaleCircle(GameCanvas.StarWidth);
