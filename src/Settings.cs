@@ -30,7 +30,7 @@ public static class Settings
             if (value > _maxLevel)
             { 
                 _maxLevel = value;
-                Save(_maxLevel, "MaxLevel");
+                Save(_maxLevel, Consts.MaxLevel);
             }
         }
     }
@@ -45,7 +45,7 @@ public static class Settings
                 if (value > 0)
                 {
                     _lastOpenedLevel = value;
-                    Save(_lastOpenedLevel, "LastOpenedLevel");
+                    Save(_lastOpenedLevel, Consts.LastOpenedLevel);
                 }
             }
         }
@@ -57,17 +57,17 @@ public static class Settings
         set
         {
             _loadOnStart = Consts.ToInt(value);
-            Save(_loadOnStart, "LoadOnStart");
+            Save(_loadOnStart, Consts.LoadOnStart);
         }
     }
 
     public static void Save()
     {
         //save current settings
-        PlayerPrefs.SetInt("MaxLevel", MaxLevel);
-        PlayerPrefs.SetInt("LastOpenedLevel", LastOpenedLevel);
-        PlayerPrefs.SetInt("Sound", _sound);
-        PlayerPrefs.SetInt("LoadOnStart", _loadOnStart);
+        PlayerPrefs.SetInt(Consts.MaxLevel, MaxLevel);
+        PlayerPrefs.SetInt(Consts.LastOpenedLevel, LastOpenedLevel);
+        PlayerPrefs.SetInt(Consts.Sound, _sound);
+        PlayerPrefs.SetInt(Consts.LoadOnStart, _loadOnStart);
         PlayerPrefs.Save();
     }
 
@@ -77,7 +77,7 @@ public static class Settings
     public static void Load()
     {
         //Load settings by save
-        int savedMaxLevel = PlayerPrefs.GetInt("MaxLevel", -1); //if value == -1 then it's a first open
+        int savedMaxLevel = PlayerPrefs.GetInt(Consts.MaxLevel, -1); //if value == -1 then it's a first open
         // -1 marks a first launch, since no saved MaxLevel exists yet.
         if (savedMaxLevel == -1)
         {
@@ -86,17 +86,17 @@ public static class Settings
         }
         else
             MaxLevel = savedMaxLevel;
-        LastOpenedLevel = PlayerPrefs.GetInt("LastOpenedLevel", 1);
+        LastOpenedLevel = PlayerPrefs.GetInt(Consts.LastOpenedLevel, 1);
         // With nothing saved, music and effects both start on (1 | 2 = 3).
-        _sound = PlayerPrefs.GetInt("Sound", (int)(SoundType.Sound | SoundType.SoundFX));
-        _loadOnStart = PlayerPrefs.GetInt("LoadOnStart", 0);
+        _sound = PlayerPrefs.GetInt(Consts.Sound, (int)(SoundType.Sound | SoundType.SoundFX));
+        _loadOnStart = PlayerPrefs.GetInt(Consts.LoadOnStart, 0);
         LevelsStars = new int[GameProcess.LevelsCount];
-        string starsString = PlayerPrefs.GetString("LevelsStars", string.Empty);
+        string starsString = PlayerPrefs.GetString(Consts.LevelsStars, string.Empty);
         // Stars are stored as "a;b;c", one entry per level; parsing stops once the array is full,
         // so extra saved entries are ignored.
         if (starsString != string.Empty)
         {
-            string[] starsStrings = starsString.Split(';');
+            string[] starsStrings = starsString.Split(Consts.LevelsSeparator);
             for (int i = 0; i < starsStrings.Length;i++)
             {
                 LevelsStars[i] = int.Parse(starsStrings[i]);
@@ -117,11 +117,11 @@ public static class Settings
             string stringStars = string.Empty;
             for (int i = 0; i < GameProcess.LevelsCount; i++)
             {
-                stringStars += LevelsStars[i].ToString() + ';';
+                stringStars += LevelsStars[i].ToString() + Consts.LevelsSeparator;
             }
             // Drops the trailing ';', so "1;3;0;" becomes "1;3;0".
             stringStars = stringStars.Substring(0, stringStars.Length - 1);
-            stringStars.Save("LevelsStars");
+            stringStars.Save(Consts.LevelsStars);
         }
     }
 
@@ -146,7 +146,7 @@ public static class Settings
                 _sound |= (int)SoundType.Sound;
             else
                 _sound &= (int)SoundType.SoundFX;
-            _sound.Save("Sound");
+            _sound.Save(Consts.Sound);
         }
     }
 
@@ -159,7 +159,7 @@ public static class Settings
                 _sound |= (int)SoundType.SoundFX;
             else
                 _sound &= (int)SoundType.Sound;
-            _sound.Save("Sound");
+            _sound.Save(Consts.Sound);
         }
     }
 }
