@@ -44,21 +44,21 @@ public class PointGravity : BaseGameObject {
             {
                 // Distance as a fraction of the radius; the force grows as the ball nears the
                 // centre.
-                float distanceInt = Vector3.Distance(col.transform.position, transform.position) / _radius;
+                float relativeDistance = Vector3.Distance(col.transform.position, transform.position) / _radius;
                 // Clamped to 0.05 so force is at most 20 times Force per unit offset and never
                 // divides by zero.
-                if(distanceInt < 0.05f)
-                    distanceInt = 0.05f;
+                if(relativeDistance < 0.05f)
+                    relativeDistance = 0.05f;
                 Shim.Instance.Rb.AddForce((col.transform.position - transform.position)
-                                                    * Force / distanceInt);
+                                                    * Force / relativeDistance);
             }
             else
             {
-                float distanceInt = Vector3.Distance(col.transform.position, transform.position) / _radius;
-                if (distanceInt < 0.05f)
-                    distanceInt = 0.05f;
+                float relativeDistance = Vector3.Distance(col.transform.position, transform.position) / _radius;
+                if (relativeDistance < 0.05f)
+                    relativeDistance = 0.05f;
                 Shim.Instance.Rb.AddForce((transform.position - col.transform.position)
-                                                    * Force / distanceInt);
+                                                    * Force / relativeDistance);
             }
         }
     }

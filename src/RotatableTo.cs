@@ -110,12 +110,12 @@ public class RotatableTo : MonoBehaviour
 			// angle.
 			if (_sumRotation >= Mathf.Abs(Angles[_index]))
 			{
-				float anglee;
+				float correction;
 				if (Angles[_index] > 0)
-					anglee = -(Mathf.Abs(_sumRotation - Mathf.Abs(Angles[_index])));
+					correction = -(Mathf.Abs(_sumRotation - Mathf.Abs(Angles[_index])));
 				else
-					anglee = _sumRotation - Mathf.Abs(Angles[_index]);
-				t.rotation = Quaternion.Euler(0, 0, t.rotation.eulerAngles.z + anglee);
+					correction = _sumRotation - Mathf.Abs(Angles[_index]);
+				t.rotation = Quaternion.Euler(0, 0, t.rotation.eulerAngles.z + correction);
 				if (Delays != null)
 				{
 					_isDelay = true;

@@ -115,9 +115,9 @@ public class Shim : BaseGameObject
                 GameProcess.Instance.TrailPrefab.transform.position = GameProcess.cam.ScreenPointToRay(_rb.position).GetPoint(0.1f);
                 if (!_isLock && !_isFinishing)
                 {
-                    double distance = Math.Sqrt(_rb.velocity.x * _rb.velocity.x + _rb.velocity.y * _rb.velocity.y);
+                    double speed = Math.Sqrt(_rb.velocity.x * _rb.velocity.x + _rb.velocity.y * _rb.velocity.y);
                     // A free puck that slows to a speed of 2.1 or less restarts the level.
-                    if (distance <= 2.1f)
+                    if (speed <= 2.1f)
                     {
                         ReloadGame();
                     }
