@@ -135,7 +135,7 @@ public class RotatableTo : MonoBehaviour
 		if (IsTorque && col.gameObject.tag == "Shim")
 		{
 			col.gameObject.GetComponent<Rigidbody2D>().AddForce(
-				((Vector2)(Quaternion.Euler(0, 0, -Angles[_index]+_sumRotation) * Vector2.right)) * Speeds[_index] * 100, ForceMode2D.Impulse
+				(Quaternion.Euler(0, 0, -Angles[_index]+_sumRotation) * Vector2.right) * Speeds[_index] * 100, ForceMode2D.Impulse
 			);
 			
 			// Pauses the rotation after a torque hit for the current step's delay, unless a pause
