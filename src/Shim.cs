@@ -140,7 +140,7 @@ public class Shim : BaseGameObject
 
     public void SetLock(float degree)
     {
-        RectTransform child = SetChildImage(ObjectsSprites.Instance.LockShim.gameObject, Shim.TimeForFlow, 0.77f);
+        RectTransform child = SetChildImage(ObjectsSprites.Instance.LockShim.gameObject, 0.7f, 0.77f);
         child.rotation = Quaternion.Euler(new Vector3(0, 0, -45));
         child.gameObject.name = "LockShim"; 
         // The puck turns to the given angle offset by 45, and the text is turned back the other
