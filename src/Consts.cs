@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public static class Consts {
     /// <summary>
     /// Current sound state
@@ -34,8 +36,8 @@ public static class Consts {
     /// Converts given degrees to radians
     /// </summary>
     public static float ToRadian(this float f) {
-        // 57.29578 is the number of degrees in one radian, so 180 becomes about 3.1416.
-        return f / 57.29578f;
+        // Rad2Deg is the number of degrees in one radian, so 180 becomes about 3.1416.
+        return f / Mathf.Rad2Deg;
     }
 
     /// <summary>

@@ -179,6 +179,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        /// <summary>Degrees in one radian.</summary>
+        public const float Rad2Deg = (float)(180 / Math.PI);
+
         public static float Sqrt(float f) { return MathF.Sqrt(f); }
         public static float Abs(float f) { return Math.Abs(f); }
     }
