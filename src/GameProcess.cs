@@ -1410,41 +1410,41 @@ public class GameProcess : MonoBehaviour
                     gameObj.SetScale(3, 0.45f, 1);
                     // Starts at the bottom edge, y = 0, and rises to the centre.
                     gameObj.SetPosition(8.5f, 0);
-                    MovableTo eigththMover = eighth.AddComponent<MovableTo>();
-                    eigththMover.Positions = new Vector2[]
+                    MovableTo eighthMover = eighth.AddComponent<MovableTo>();
+                    eighthMover.Positions = new Vector2[]
                     {
                         new Vector2(8.5f, 0),
                         new Vector2(8.5f, 7.5f),
                     };
                     // Delays holds one entry per position, a pause of 0.7 at the first position
                     // and none at the second.
-                    eigththMover.Delays = new float[]
+                    eighthMover.Delays = new float[]
                     {
                         0.7f,
                         0,
                     };
-                    eigththMover.HasReverse = true;
-                    eigththMover.Speed = 800f;
+                    eighthMover.HasReverse = true;
+                    eighthMover.Speed = 800f;
 
-                    GameObject nineth = GameUtils.CreateObject(CollisionObjectPrefab, Canvas, 0);
-                    el = nineth;
+                    GameObject ninth = GameUtils.CreateObject(CollisionObjectPrefab, Canvas, 0);
+                    el = ninth;
                     gameObj = el.GetComponent<CollisionObject>();
                     gameObj.SetScale(3, 0.45f, 1);
                     // Mirrors eighth, starting at the top edge, 15, and moving down to the centre.
                     gameObj.SetPosition(1.5f, 15);
-                    MovableTo ninethMover = nineth.AddComponent<MovableTo>();
-                    ninethMover.Positions = new Vector2[]
+                    MovableTo ninthMover = ninth.AddComponent<MovableTo>();
+                    ninthMover.Positions = new Vector2[]
                     {
                         new Vector2(1.5f, 15),
                         new Vector2(1.5f, 7.5f),
                     };
-                    ninethMover.Delays = new float[]
+                    ninthMover.Delays = new float[]
                     {
                         0.7f,
                         0,
                     };
-                    ninethMover.HasReverse = true;
-                    ninethMover.Speed = 800f;
+                    ninthMover.HasReverse = true;
+                    ninthMover.Speed = 800f;
 
                     GameObject tenth = GameUtils.CreateObject(CollisionObjectPrefab, Canvas, 0);
                     el = tenth;
@@ -1461,7 +1461,7 @@ public class GameProcess : MonoBehaviour
                         third,
                         seventh,
                         eighth,
-                        nineth,
+                        ninth,
                         tenth,
                     };
 
